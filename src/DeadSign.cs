@@ -48,7 +48,6 @@ public class DeadSign : MonoBehaviour
         RewardADNumb = Random.Range(1, 5);
 
         scoreText.text = string.Format("{0}", GameController.Inst.score);
-        getGoldText.text = string.Format("total Gold : {0}", DataController.Inst.gold);
         rewardAD.text = string.Format("Get\nX{0} Gold", (RewardADNumb + 1).ToString());
 
         // The check must come before the setter, since the setter accepts only the value just
@@ -67,6 +66,7 @@ public class DeadSign : MonoBehaviour
         int colValue = DataController.Inst.gold + GameController.Inst.getGold;
         DataController.Inst.ColdCheck(colValue);
         DataController.Inst.gold += GameController.Inst.getGold;
+        getGoldText.text = string.Format("total Gold : {0}", DataController.Inst.gold);
         FireBase.inst.SaveUserData();
 
         SoundController.inst.EffectSound(3);

@@ -93,9 +93,9 @@ public class EnemyController : MonoBehaviour
         speed = GameController.Inst.enemySpeed;
         Vector3 dir = targetTf.position - transform.position;
         transform.up = dir;
-        // A single impulse, scaled by 100 because enemySpeed runs only from 0.3 to 0.9. Since the
-        // object is reused, the velocity left from earlier runs adds on unless it was zeroed when
-        // the enemy died.
+        // A single impulse, scaled by 100 because enemySpeed runs only from 0.3 to 0.9. The object
+        // is reused, so it starts from rest rather than adding to the velocity it left with.
+        rb2d.velocity = Vector3.zero;
         rb2d.AddForce(dir.normalized * speed * 100);
     }
     private void OnCollisionEnter2D(Collision2D collision)
