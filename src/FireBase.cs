@@ -3,12 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// The online database: it loads the online top three into DataController at start, and saves
-/// the top three and this player's data. Kept across scene loads; a second copy removes itself.
+/// the top three and this player's data.
 /// </summary>
-public class FireBase : MonoBehaviour
+public class FireBase : KeptSingleton<FireBase>
 {
-    public static FireBase inst;
-
     public bool isLoadTop;
 
     private string UserPath
@@ -16,16 +14,6 @@ public class FireBase : MonoBehaviour
         get { return "users/" + SystemInfo.deviceUniqueIdentifier + "/"; }
     }
 
-    private void Awake()
-    {
-        if (inst != null)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        inst = this;
-        DontDestroyOnLoad(gameObject);
-    }
     private void Start()
     {
         DataController.Inst.firstScore = Convert.ToInt32(OnlineDatabase.Get("rank/first"));

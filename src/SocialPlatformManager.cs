@@ -1,24 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// The platform leaderboard. Kept across scene loads; a second copy removes itself.
+/// The platform leaderboard.
 /// </summary>
-public class SocialPlatformManager : MonoBehaviour
+public class SocialPlatformManager : KeptSingleton<SocialPlatformManager>
 {
-    public static SocialPlatformManager inst;
-
     public string leaderboardID = "HighestScore";
 
-    private void Awake()
-    {
-        if (inst != null)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        inst = this;
-        DontDestroyOnLoad(gameObject);
-    }
     public void ReportHighestScore(int score)
     {
         Social.ReportScore(score, leaderboardID, success => { });

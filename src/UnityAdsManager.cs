@@ -3,23 +3,10 @@ using UnityEngine.Advertisements;
 
 /// <summary>
 /// Ads. A finished rewarded ad after a run adds RewardADNumb times the run's gold once more, on top
-/// of the run's gold that DeadSign already added. Kept across scene loads; a second copy removes
-/// itself.
+/// of the run's gold that DeadSign already added.
 /// </summary>
-public class UnityAdsManager : MonoBehaviour
+public class UnityAdsManager : KeptSingleton<UnityAdsManager>
 {
-    public static UnityAdsManager inst;
-
-    private void Awake()
-    {
-        if (inst != null)
-        {
-            Destroy(gameObject);
-            return;
-        }
-        inst = this;
-        DontDestroyOnLoad(gameObject);
-    }
     public void ShowAd()
     {
         Advertisement.Show("video", new ShowOptions());

@@ -68,8 +68,10 @@ public class GameOverTests : GameTest
         Assert.True(PlayerController.Inst.joyStickAdd.activeSelf);
 
         panel = Crash(10, 5);
+        FireBase kept = FireBase.inst;
         panel.homeButton.onClick.Invoke();
         Engine.Run(0.1f);
+        Assert.Same(kept, FireBase.inst);
         Assert.Equal("10", HomeUIController.inst.goldText.text);
     }
 

@@ -39,12 +39,14 @@ public class HomeTests : GameTest
         Assert.Equal(("Stinggray", "2500"), (ShopSelect.inst.pilotNameText.text, ShopSelect.inst.costText.text));
         Item(3).thisButton.onClick.Invoke();
         Assert.Equal("300", ShopSelect.inst.costText.text);
-        SetGold(299);
         ShopSelect.inst.buyButton.onClick.Invoke();
         Assert.False(Item(3).isPurchased);
-        Assert.Equal(299, DataController.Inst.gold);
+        Assert.Equal(0, DataController.Inst.gold);
 
-        SetGold(350);
+        Go();
+        Crash(10, 350).homeButton.onClick.Invoke();
+        Engine.Run(0.1f);
+        Item(3).thisButton.onClick.Invoke();
         ShopSelect.inst.buyButton.onClick.Invoke();
         Assert.True(Item(3).isPurchased);
         Assert.Equal("50", HomeUIController.inst.goldText.text);
