@@ -71,8 +71,7 @@ public static class Scenes
         select.buyButton = Part<Button>("Buy");
 
         ParticleSystem particle = Make("Particle").AddComponent<ParticleSystem>();
-        GameObject items = new GameObject("Items");
-        items.SetActive(false);
+        GameObject items = Make("Items");
         for (int id = 0; id < Ships.Length; id++)
         {
             GameObject go = new GameObject(Ships[id]);
