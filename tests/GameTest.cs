@@ -53,11 +53,16 @@ public abstract class GameTest : IDisposable
         DataController.Inst.ColdCheck(gold);
         DataController.Inst.gold = gold;
     }
-    /// <summary>Touches the middle of the screen and holds it until a bullet is out.</summary>
-    protected static Bullet Fire()
+    /// <summary>Touches the middle of the screen and holds it.</summary>
+    protected static void Press()
     {
         Engine.Touch(new Vector2(540, 960));
         Stick.OnPointerDown(At(540, 960));
+    }
+    /// <summary>Holds a touch until a bullet is out.</summary>
+    protected static Bullet Fire()
+    {
+        Press();
         Engine.Run(0.25f);
         return All<Bullet>()[0];
     }

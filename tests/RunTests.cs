@@ -28,8 +28,7 @@ public class RunTests : GameTest
     public void TouchFiresPooledBulletsDragSteersClampedAndReleaseStopsFire()
     {
         Go();
-        Engine.Touch(new Vector2(540, 960));
-        Stick.OnPointerDown(At(540, 960));
+        Press();
         Engine.Run(0.1f);
         Assert.Empty(All<Bullet>());
         Engine.Run(0.15f);
