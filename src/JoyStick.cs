@@ -66,8 +66,8 @@ public class JoyStick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointer
         bgImg.gameObject.SetActive(false);
         joystickImg.gameObject.SetActive(false);
         joystickImg.rectTransform.anchoredPosition = Vector3.zero;
-        // StopFire is called without a null check, unlike in OnDisable.
-        GameController.Inst.StopFire();
+        // As in OnDisable, StopFire runs only once a touch has started fire.
+        if (GameController.Inst.fire != null) GameController.Inst.StopFire();
     }
     public float GetHorizontalValue()
     {

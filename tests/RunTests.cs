@@ -108,14 +108,15 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void AReusedEnemyStartsFromRestTowardTheShip()
+    public void AnEnemyThatDriftsOffScreenIsReusedFromRestTowardTheShip()
     {
         Go();
         Engine.Run(1.5f);
         EnemyController enemy = All<EnemyController>()[0];
-        Body(enemy).velocity = new Vector2(5, -5);
-        enemy.gameObject.SetActive(false);
-        enemy.gameObject.SetActive(true);
+        enemy.transform.position = Vector3.zero;
+        Engine.Run(0.02f);
+        Body(enemy).velocity = new Vector2(0, 50);
+        Engine.Run(3.5f);
         Vector3 toShip = PlayerController.Inst.transform.position - enemy.transform.position;
         Vector2 velocity = Body(enemy).velocity;
         Assert.Equal(0f, velocity.x * toShip.y - velocity.y * toShip.x, 3);
