@@ -3,8 +3,6 @@ using Xunit;
 
 public class GameOverTests : GameTest
 {
-    static string User(string key) => "users/" + SystemInfo.deviceUniqueIdentifier + "/" + key;
-
     static void TopThree(int first, int second, int third)
     {
         OnlineDatabase.Set("rank/first", first);

@@ -48,6 +48,8 @@ public abstract class GameTest : IDisposable
     protected static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y), pressEventCamera = Camera.main };
     protected static void Hit(Component target, Component other) =>
         target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(other.gameObject));
+    /// <summary>This player's path in the online database.</summary>
+    protected static string User(string key) => "users/" + SystemInfo.deviceUniqueIdentifier + "/" + key;
     protected static void SetGold(int gold)
     {
         DataController.Inst.ColdCheck(gold);

@@ -50,7 +50,7 @@ public class HomeTests : GameTest
         ShopSelect.inst.buyButton.onClick.Invoke();
         Assert.True(Item(3).isPurchased);
         Assert.Equal("50", HomeUIController.inst.goldText.text);
-        Assert.Equal(new[] { 3 }, OnlineDatabase.Get("users/" + SystemInfo.deviceUniqueIdentifier + "/purchased"));
+        Assert.Equal(new[] { 3 }, OnlineDatabase.Get(User("purchased")));
 
         Restart();
         Home();
