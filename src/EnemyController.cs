@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class EnemyController : MonoBehaviour
 {
-    Vector3 spwanPos;
+    Vector3 spawnPos;
     Animator anim;
     Transform targetTf;
     public float speed;
@@ -74,22 +74,22 @@ public class EnemyController : MonoBehaviour
 
         if (rand == 0)
         {
-            spwanPos = new Vector3(randNum1, randNum3, 0);
+            spawnPos = new Vector3(randNum1, randNum3, 0);
         }
         else if (rand == 1)
         {
-            spwanPos = new Vector3(randNum2, randNum3, 0);
+            spawnPos = new Vector3(randNum2, randNum3, 0);
         }
         else if (rand == 2)
         {
-            spwanPos = new Vector3(randNum3, randNum2, 0);
+            spawnPos = new Vector3(randNum3, randNum2, 0);
         }
         else if (rand == 3)
         {
-            spwanPos = new Vector3(randNum3, randNum1, 0);
+            spawnPos = new Vector3(randNum3, randNum1, 0);
         }
 
-        transform.position = Camera.main.ViewportToWorldPoint(spwanPos);
+        transform.position = Camera.main.ViewportToWorldPoint(spawnPos);
         speed = GameController.Inst.enemySpeed;
         Vector3 dir = targetTf.position - transform.position;
         transform.up = dir;

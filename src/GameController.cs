@@ -31,7 +31,7 @@ public class GameController : MonoBehaviour
     EnemyController[] enemyArr;
 
     Coroutine scorePlus;
-    Coroutine enemySpwan;
+    Coroutine enemySpawn;
     public Coroutine fire;
     Coroutine feverCor;
 
@@ -90,7 +90,7 @@ public class GameController : MonoBehaviour
         for(int i = 3; i > -1; i--)
         {
             startTimer.gameObject.SetActive(true);
-            startTimer.StartTimerWokr(i);
+            startTimer.StartTimerWork(i);
             if(i != 0)
                 {
                     SoundController.inst.EffectSound(9);
@@ -180,13 +180,13 @@ public class GameController : MonoBehaviour
     public void StartCor()
     {
         scorePlus = StartCoroutine(ScorePlus());
-        enemySpwan = StartCoroutine(enemyMaker());
+        enemySpawn = StartCoroutine(enemyMaker());
         feverCor = StartCoroutine(UIController.inst.FeverCor());
     }
     public void StopCor()
     {
         StopCoroutine(scorePlus);
-        StopCoroutine(enemySpwan);
+        StopCoroutine(enemySpawn);
         StopCoroutine(feverCor);
     }
     IEnumerator ScorePlus()

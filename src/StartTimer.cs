@@ -10,7 +10,7 @@ public class StartTimer : MonoBehaviour
     {
         anim = GetComponent<Animator>();
     }
-    public void StartTimerWokr(int time)
+    public void StartTimerWork(int time)
     {
         timeText.text = string.Format("{0}", time);
         // At zero, the number just written is replaced with GO.
