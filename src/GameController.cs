@@ -14,7 +14,7 @@ public class GameController : MonoBehaviour
     private int Stage;
     private bool checkFlag;
     private bool bulletCheckFlag;
-    private float difficult;
+    private float spawnInterval;
     public float enemySpeed;
     public GameObject difficultSiren;
     List<Coin> coinTextList;
@@ -81,7 +81,7 @@ public class GameController : MonoBehaviour
         getGold = 0;
         score = 0;
         stage = 0;
-        difficult = 0.2f;
+        spawnInterval = 0.2f;
         UIController.inst.UpdateScore();
         UIController.inst.UpdateGetGold();
 
@@ -112,9 +112,9 @@ public class GameController : MonoBehaviour
         while (true)
         {
             checkFlag = true;
-            // difficult is the spawn interval in seconds, so lower values are harder. It is read
+            // spawnInterval is in seconds, so lower values are harder. It is read
             // again on each loop, so DifficultSet changes take effect on the next wait.
-            yield return new WaitForSeconds(difficult);
+            yield return new WaitForSeconds(spawnInterval);
             {
                // Reuses the first inactive enemy; only if none is free is a random prefab
                // instantiated.
@@ -254,61 +254,61 @@ public class GameController : MonoBehaviour
     /// <summary>
     /// Stages past 10 keep the last values: a spawn every 0.01 seconds at speed 0.9.
     /// </summary>
-    private void DifficultSet(int A)
+    private void DifficultSet(int stage)
     {
-        if(A == 0)
+        if(stage == 0)
         {
-            difficult = 0.2f;
+            spawnInterval = 0.2f;
             enemySpeed = 0.3f;
         }
-        else if(A == 1)
+        else if(stage == 1)
         {
-            difficult = 0.2f;
+            spawnInterval = 0.2f;
             enemySpeed = 0.35f;
         }
-        else if(A == 2)
+        else if(stage == 2)
         {
-            difficult = 0.175f;
+            spawnInterval = 0.175f;
             enemySpeed = 0.35f;
         }
-        else if(A == 3)
+        else if(stage == 3)
         {
-            difficult = 0.175f;
+            spawnInterval = 0.175f;
             enemySpeed = 0.4f;
         }
-        else if(A == 4)
+        else if(stage == 4)
         {
-            difficult = 0.15f;
+            spawnInterval = 0.15f;
             enemySpeed = 0.4f;
         }
-        else if(A == 5)
+        else if(stage == 5)
         {
-            difficult = 0.125f;
+            spawnInterval = 0.125f;
             enemySpeed = 0.45f;
         }
-        else if(A == 6)
+        else if(stage == 6)
         {
-            difficult = 0.1f;
+            spawnInterval = 0.1f;
             enemySpeed = 0.53f;
         }
-        else if(A == 7)
+        else if(stage == 7)
         {
-            difficult = 0.075f;
+            spawnInterval = 0.075f;
             enemySpeed = 0.6f;
         }
-        else if(A == 8)
+        else if(stage == 8)
         {
-            difficult = 0.05f;
+            spawnInterval = 0.05f;
             enemySpeed = 0.7f;
         }
-        else if(A == 9)
+        else if(stage == 9)
         {
-            difficult = 0.025f;
+            spawnInterval = 0.025f;
             enemySpeed = 0.8f;
         }
-        else if (A >= 10)
+        else if (stage >= 10)
         {
-            difficult = 0.01f;
+            spawnInterval = 0.01f;
             enemySpeed = 0.9f;
         }
     }
