@@ -81,12 +81,12 @@ public class DeadSign : MonoBehaviour
     {
         // From 5 to 2.5 in 0.2 steps, which takes about 13 frames, and the final line clamps away
         // the overshoot.
-        float far = 0.2f;
+        float step = 0.2f;
         float basicSize = 5f;
         Camera.main.orthographicSize = 5f;
         while(basicSize > 2.5f)
         {
-            basicSize -= far;
+            basicSize -= step;
             Camera.main.orthographicSize = basicSize;
             yield return new WaitForSeconds(0.01f);
         }
@@ -94,11 +94,7 @@ public class DeadSign : MonoBehaviour
     }
     IEnumerator CheckLoad()
     {
-        yield return new WaitUntil(() =>
-        {
-            bool arg = true;
-            return FireBase.inst.isLoadTop == arg;
-        });
+        yield return new WaitUntil(() => FireBase.inst.isLoadTop);
         if(DataController.Inst.highestScore > DataController.Inst.thirdScore)
         {
             FireBase.inst.SaveRank();

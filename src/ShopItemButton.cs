@@ -53,7 +53,7 @@ public class ShopItemButton : MonoBehaviour
 
             // This is the balance after the purchase, computed before gold itself is reduced
             // below.
-            int currentGold = (int)DataController.Inst.gold - (int)currentCost;
+            int currentGold = DataController.Inst.gold - currentCost;
 
             DataController.Inst.ColdCheck(currentGold);
 
