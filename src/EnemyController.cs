@@ -31,32 +31,32 @@ public class EnemyController : MonoBehaviour
     public void Coloring()
     {
         int rand = Random.Range(0, 3);
-        float num1;
-        float num2;
-        float num3;
+        float red;
+        float green;
+        float blue;
         bool flag = false;
         while (!flag)
         {
-            num1 = Random.Range(0.3f, 0.85f);
-            num2 = Random.Range(0.3f, 0.85f);
-            num3 = Random.Range(0.3f, 0.85f);
-            if ((num1 + num2 + num3) >= 2f)
+            red = Random.Range(0.3f, 0.85f);
+            green = Random.Range(0.3f, 0.85f);
+            blue = Random.Range(0.3f, 0.85f);
+            if ((red + green + blue) >= 2f)
             {
                 if (rand == 0)
                 {
-                    thisImage.color = new Color(num1, num2, 0f);
+                    thisImage.color = new Color(red, green, 0f);
                     flag = true;
                     break;
                 }
                 else if (rand == 1)
                 {
-                    thisImage.color = new Color(num1, 0f, num3);
+                    thisImage.color = new Color(red, 0f, blue);
                     flag = true;
                     break;
                 }
                 else
                 {
-                    thisImage.color = new Color(0f, num2, num3);
+                    thisImage.color = new Color(0f, green, blue);
                     flag = true;
                     break;
                 }
@@ -68,25 +68,25 @@ public class EnemyController : MonoBehaviour
         int rand = Random.Range(0, 4);
         // Viewport coordinates, with -0.1 to 0 and 1 to 1.1 sitting just outside the screen. rand
         // chooses the left, right, top or bottom edge.
-        var randNum1 = Random.Range(-0.1f, 0f);
-        var randNum2 = Random.Range(1f, 1.1f);
-        var randNum3 = Random.Range(-0.1f, 1.1f);
+        var outsideLow = Random.Range(-0.1f, 0f);
+        var outsideHigh = Random.Range(1f, 1.1f);
+        var alongEdge = Random.Range(-0.1f, 1.1f);
 
         if (rand == 0)
         {
-            spawnPos = new Vector3(randNum1, randNum3, 0);
+            spawnPos = new Vector3(outsideLow, alongEdge, 0);
         }
         else if (rand == 1)
         {
-            spawnPos = new Vector3(randNum2, randNum3, 0);
+            spawnPos = new Vector3(outsideHigh, alongEdge, 0);
         }
         else if (rand == 2)
         {
-            spawnPos = new Vector3(randNum3, randNum2, 0);
+            spawnPos = new Vector3(alongEdge, outsideHigh, 0);
         }
         else if (rand == 3)
         {
-            spawnPos = new Vector3(randNum3, randNum1, 0);
+            spawnPos = new Vector3(alongEdge, outsideLow, 0);
         }
 
         transform.position = Camera.main.ViewportToWorldPoint(spawnPos);
